@@ -1,0 +1,10 @@
+namespace ConsoleApplication1
+{
+    public enum Direction
+    {
+        Left,
+        Right,
+        Up,
+        Down
+    }
+}
