@@ -13,7 +13,7 @@ namespace ConsoleApplication1
             Console.Clear();
             Console.SetCursorPosition(30, 12);
             Console.Write("GAME OVER. Press ctrl+c");
-            Console.Read();
+            System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
         }
         static void Main(string[] args)
         {   

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Xunit;
 
 namespace ConsoleApplication1.Tests
@@ -39,14 +40,23 @@ namespace ConsoleApplication1.Tests
             return shark;
         }
 
-        //Шаг игры; возвращает то, что он написал на экран
-        static string Step(Shark shark)
+        StringWriter output = new StringWriter();
+
+        //Шаг игры в своем потоке, на вводе - Enter
+        Thread Step(Shark shark)
         {
-            StringWriter output = new StringWriter();
             Console.SetOut(output);
-            Console.SetIn(new StringReader(""));
-            shark.DoStep();
-            return output.ToString();
+            Console.SetIn(new StringReader("\n"));
+            Thread step = new Thread(shark.DoStep) { IsBackground = true };
+            step.Start();
+            return step;
+        }
+
+        //То, что шаг написал на экран
+        string Written()
+        {
+            lock (Console.Out)
+                return output.ToString();
         }
 
         [Fact]
@@ -57,7 +67,8 @@ namespace ConsoleApplication1.Tests
                 new SharkBit(10, 10) { Direction = Direction.Right },
                 new SharkBit(15, 15) { Direction = Direction.Up },
                 new SharkBit(18, 18) { Direction = Direction.Down });
-            Assert.Equal("", Step(shark));
+            Assert.True(Step(shark).Join(10000));
+            Assert.Equal("", Written());
             Assert.Equal(new[] { (4, 5), (11, 10), (15, 14), (18, 19) }, shark.Bits.Select(bit => (bit.Point.X, bit.Point.Y)));
         }
 
@@ -73,7 +84,13 @@ namespace ConsoleApplication1.Tests
             Shark shark = MakeShark(
                 new SharkBit(headX, headY) { Direction = headDirection },
                 new SharkBit(tailX, tailY) { Direction = tailDirection });
-            Assert.Contains("GAME OVER. Press ctrl+c", Step(shark));
+            Thread step = Step(shark);
+            DateTime deadline = DateTime.Now.AddSeconds(10);
+            while (!Written().Contains("GAME OVER. Press ctrl+c") && DateTime.Now < deadline)
+                Thread.Sleep(10);
+            Assert.Contains("GAME OVER. Press ctrl+c", Written());
+            //Enter не продолжает игру: ждем ctrl+c
+            Assert.False(step.Join(300));
         }
     }
 }
