@@ -7,7 +7,7 @@ namespace ConsoleApplication1
     {
         static Shark Shark = new Shark();
         static List<SharkBit> walls = new List<SharkBit>();
-        static SharkBit bit;
+        static SharkBit hedgehog;
         public static void ExitGame()
         {
             Console.Clear();
@@ -22,8 +22,8 @@ namespace ConsoleApplication1
             while (true)
             {
                 //Генерация ежа
-                if(bit == null) 
-                   bit = new SharkBit(rnd.Next(1, Screen.Width - 1), rnd.Next(1, Screen.Height - 1));
+                if(hedgehog == null) 
+                   hedgehog = new SharkBit(rnd.Next(1, Screen.Width - 1), rnd.Next(1, Screen.Height - 1));
                 //Обработка ввода пользователя
                 Shark.ProcessUserInput();
                 //Шаг игры
@@ -32,16 +32,16 @@ namespace ConsoleApplication1
                 for(int i=Shark.Bits.Count-1; i>0; i--)
                     Shark.Bits[i].Direction = Shark.Bits[i-1].Direction;
                 //Проверка, не нашла ли змейка ежа
-                if((Shark.Head.Point.X == bit.Point.X) && (Shark.Head.Point.Y == bit.Point.Y))
+                if((Shark.Head.Point.X == hedgehog.Point.X) && (Shark.Head.Point.Y == hedgehog.Point.Y))
                 {
                     Shark.AddBit();
-                    bit = null;
+                    hedgehog = null;
                 }
                 //Отрисовка нового состояния игрового поля
                 Shark.Draw();
-                if(bit != null)
+                if(hedgehog != null)
                 {
-                    Console.SetCursorPosition(bit.Point.X, bit.Point.Y);
+                    Console.SetCursorPosition(hedgehog.Point.X, hedgehog.Point.Y);
                     Console.Write('*');
                 }
                 System.Threading.Thread.Sleep(300); //Пауза
